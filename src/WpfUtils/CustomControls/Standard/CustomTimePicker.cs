@@ -1,0 +1,42 @@
+using Xceed.Wpf.Toolkit;
+
+namespace WpfUtils.CustomControls.Standard
+{
+    using System;
+    using System.Windows;
+    using System.Windows.Input;
+
+    [Obsolete]
+    public class CustomTimePicker : Xceed.Wpf.Toolkit.TimePicker
+    {
+        public CustomTimePicker()
+        {
+            this.Format = DateTimeFormat.Custom;
+            this.FormatString = "HH:mm:ss";
+            this.ShowDropDownButton = false;
+
+            this.TextAlignment = TextAlignment.Left;
+
+            this.Focusable = false;
+
+            this.PreviewTextInput += this.OnPreviewTextInput;
+        }
+
+        private void OnPreviewTextInput(object sender, TextCompositionEventArgs e)
+        {
+            var input_str = e.Text;
+            var input_char = Convert.ToChar(input_str);
+
+            if (input_char == ':')
+                return;
+
+            if (input_char == '.')
+                return;
+
+            if (input_char == ' ')
+                return;
+
+            e.Handled = !char.IsNumber(input_char);
+        }
+    } // class
+}

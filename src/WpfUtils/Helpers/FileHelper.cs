@@ -1,0 +1,39 @@
+using System.IO;
+using System.Text.RegularExpressions;
+
+namespace WpfUtils.Helpers
+{
+    public static class FileHelper
+    {
+        public static string GetValidFilePath(string file_path, string changeable_symbol = "_")
+        {
+            var file_chars = new string(Path.GetInvalidFileNameChars());
+            var path_chars = new string(Path.GetInvalidPathChars());
+
+            var complite_chars = file_chars + path_chars;
+
+            var regex = new Regex("[" + Regex.Escape(complite_chars) + "]");
+            return regex.Replace(file_path, changeable_symbol);
+        }
+
+        public static string GetValidPath(string file_path, string changeable_symbol = "_")
+        {
+            var path_chars = new string(Path.GetInvalidPathChars());
+
+            var complite_chars = path_chars;
+
+            var regex = new Regex("[" + Regex.Escape(complite_chars) + "]");
+            return regex.Replace(file_path, changeable_symbol);
+        }
+
+        public static string GetValidFileName(string file_path, string changeable_symbol = "_")
+        {
+            var file_chars = new string(Path.GetInvalidFileNameChars());
+
+            var complite_chars = file_chars;
+
+            var regex = new Regex("[" + Regex.Escape(complite_chars) + "]");
+            return regex.Replace(file_path, changeable_symbol);
+        }
+    } 
+}

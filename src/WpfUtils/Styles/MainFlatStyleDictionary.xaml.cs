@@ -1,0 +1,11 @@
+namespace WpfUtils.Styles
+{
+    using System.Windows;
+
+    public partial class MainFlatStyleDictionary
+    {
+        public MainFlatStyleDictionary()
+        {
+        }
+    } 
+} 
