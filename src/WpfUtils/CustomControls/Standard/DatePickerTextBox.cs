@@ -20,7 +20,7 @@ namespace WpfUtils.CustomControls.Standard
           typeof(DatePickerTextBox),
           new UIPropertyMetadata(new DateTime(2000, 1, 1), DateValueChanged));
 
-        private const string DEFAULT_TEXT = "01:01:2000";
+        private const string DEFAULT_TEXT = "01.01.2000";
         private const string DATE_FORMAT = "dd.MM.yyyy";
 
         public DatePickerTextBox()
