@@ -19,7 +19,7 @@ namespace WpfUtils.Tests
 
             Assert.Equal("dir_file_.txt", FileHelper.GetValidFileName(TEXT));
             Assert.Equal("dir/file_.txt", FileHelper.GetValidPath(TEXT));
-            Assert.Equal("dir_file_.txt", FileHelper.GetValidFilePath(TEXT));
+            Assert.Equal("dir/file_.txt", FileHelper.GetValidFilePath(TEXT));
         }
 
         [Fact]

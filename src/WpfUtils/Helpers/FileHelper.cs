@@ -13,7 +13,10 @@ namespace WpfUtils.Helpers
             var complite_chars = file_chars + path_chars;
 
             var regex = new Regex("[" + Regex.Escape(complite_chars) + "]");
-            return regex.Replace(file_path, changeable_symbol);
+
+            // Каталоги проверяются как путь, имя файла - как имя
+            var name_index = file_path.LastIndexOfAny(new[] { Path.DirectorySeparatorChar, Path.AltDirectorySeparatorChar }) + 1;
+            return GetValidPath(file_path.Substring(0, name_index), changeable_symbol) + regex.Replace(file_path.Substring(name_index), changeable_symbol);
         }
 
         public static string GetValidPath(string file_path, string changeable_symbol = "_")

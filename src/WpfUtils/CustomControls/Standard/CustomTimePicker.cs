@@ -25,6 +25,12 @@ namespace WpfUtils.CustomControls.Standard
         private void OnPreviewTextInput(object sender, TextCompositionEventArgs e)
         {
             var input_str = e.Text;
+            if (input_str.Length != 1)
+            {
+                e.Handled = true;
+                return;
+            }
+
             var input_char = Convert.ToChar(input_str);
 
             if (input_char == ':')
