@@ -23,9 +23,7 @@ namespace WpfUtils.Helpers
         {
             var path_chars = new string(Path.GetInvalidPathChars());
 
-            var complite_chars = path_chars;
-
-            var regex = new Regex("[" + Regex.Escape(complite_chars) + "]");
+            var regex = new Regex("[" + Regex.Escape(path_chars) + "]");
             return regex.Replace(file_path, changeable_symbol);
         }
 
@@ -33,9 +31,7 @@ namespace WpfUtils.Helpers
         {
             var file_chars = new string(Path.GetInvalidFileNameChars());
 
-            var complite_chars = file_chars;
-
-            var regex = new Regex("[" + Regex.Escape(complite_chars) + "]");
+            var regex = new Regex("[" + Regex.Escape(file_chars) + "]");
             return regex.Replace(file_path, changeable_symbol);
         }
     } 
