@@ -45,10 +45,8 @@ namespace WpfUtils.Windows.BaseViews.Dialogs
             if (e.Key != Key.Return)
                 return;
 
-            if (!(this.DataContext is BaseEditorDialogViewModel))
+            if (!(this.DataContext is BaseEditorDialogViewModel context))
                 return;
-
-            var context = this.DataContext as BaseEditorDialogViewModel;
 
             if (context.OkCommand.CanExecute(null))
                 context.OkCommand.Execute(null);
