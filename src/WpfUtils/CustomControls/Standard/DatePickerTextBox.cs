@@ -137,8 +137,7 @@ namespace WpfUtils.CustomControls.Standard
             }
 
             var input_str = e.Text;
-            var input_char = '\0';
-            if (!this.ValidateInput(input_str, out input_char))
+            if (!this.ValidateInput(input_str, out var input_char))
                 return;
 
             if (this.CaretIndex == 2)
