@@ -22,7 +22,7 @@ namespace WpfUtils.CustomControls.Standard
             new UIPropertyMetadata(TimeSpan.Zero, TimeValueChanged));
 
         private const string DEFAULT_TEXT = "00:00:00";
-        private const string DATE_FORMAT = @"hh\:mm\:ss";
+        private const string TIME_FORMAT = @"hh\:mm\:ss";
 
         public TimePickerTextBox()
         {
@@ -226,7 +226,7 @@ namespace WpfUtils.CustomControls.Standard
         {
             try
             {
-                time = TimeSpan.ParseExact(text, DATE_FORMAT, System.Globalization.CultureInfo.InvariantCulture);
+                time = TimeSpan.ParseExact(text, TIME_FORMAT, System.Globalization.CultureInfo.InvariantCulture);
                 return true;
             }
             catch (Exception)
@@ -238,7 +238,7 @@ namespace WpfUtils.CustomControls.Standard
 
         public void UpdateTextFromValue()
         {
-            this.Text = this.TimeValue?.ToString(DATE_FORMAT) ?? DEFAULT_TEXT; 
+            this.Text = this.TimeValue?.ToString(TIME_FORMAT) ?? DEFAULT_TEXT; 
         }
 
         private bool ValidateInput(string text, out char input_char)
